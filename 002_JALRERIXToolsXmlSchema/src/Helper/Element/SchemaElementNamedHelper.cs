@@ -1,0 +1,10 @@
+using System.Xml.Schema;
+
+namespace JALRERIX.Tools.Xml.Schema.Helper.Element {
+	/// <summary>
+	/// Element helper with no behaviour beyond its base class.
+	/// </summary>
+	class SchemaElementNamedHelper : SchemaElementHelper {
+		internal SchemaElementNamedHelper(XmlSchemaElement xse) : base(xse) { }
+	}
+}
