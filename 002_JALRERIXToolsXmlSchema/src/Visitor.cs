@@ -205,7 +205,7 @@ namespace JALRERIX.Tools.Xml.Schema
                 // Each annotation item gets a node under the annotated object's node, and the
                 // appinfo and documentation hooks receive that item's node.
                 var xsv = CreateCurrent(parent, xso);
-                var fork = new TraverseFork<TVisited>(xsa, xsv);
+                var fork = new TraverseFork<TVisited>(xso, xsv);
                 fork.AddTraverseMethod<XmlSchemaAppInfo>(TraverseAppInfo);
                 fork.AddTraverseMethod<XmlSchemaDocumentation>(TraverseDocumentation);
                 fork.Run();

@@ -17,7 +17,7 @@ namespace Minifier
         /// Captures the file name and an optional middle segment before ".css"; the middle segment
         /// picks the bundle, e.g. "site.print.css" goes to "compressed.print.css".
         /// </summary>
-        static Regex fileRegex = new Regex("\\\\(?<name>\\w+)(\\.(?<middle>\\w+))?\\.css$");
+        static Regex fileRegex = new Regex(Regex.Escape(Path.DirectorySeparatorChar.ToString()) + "(?<name>\\w+)(\\.(?<middle>\\w+))?\\.css$");
 
         static void Main(string[] args)
         {
@@ -94,7 +94,7 @@ namespace Minifier
 
             builder.Append(path);
 
-            if (!path.EndsWith("\\")) builder.Append("\\");
+            if (!path.EndsWith(Path.DirectorySeparatorChar.ToString())) builder.Append(Path.DirectorySeparatorChar);
             builder.Append(cssPrefixName);
 
             if (!string.IsNullOrEmpty(key))
@@ -110,11 +110,11 @@ namespace Minifier
 
         static string GetMinifiedCss(string path, string filePath)
         {
-            var withoutName = filePath.Substring(0, filePath.LastIndexOf("\\"));
+            var withoutName = filePath.Substring(0, filePath.LastIndexOf(Path.DirectorySeparatorChar));
             // Assumes each stylesheet lies below the root folder; a file directly in the root
             // makes this start index equal the string length and yields an empty prefix, giving
             // "url(/...)".
-            var relativeToCssFolder = withoutName.Substring(path.Length + 1).Replace("\\", "/");
+            var relativeToCssFolder = withoutName.Substring(path.Length + 1).Replace(Path.DirectorySeparatorChar, '/');
 
             var cssText = File.ReadAllText(filePath);
 
