@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using JALRERIX.Tools.WebControls.MForm.Controls.Custom;
 using JALRERIX.Tools.WebControls.MForm.Controls.Items;
 using JALRERIX.Tools.WebControls.MForm.ScriptReferences;
 using AjaxControlToolkit;

@@ -74,7 +74,7 @@ namespace JALRERIX.Tools.WebControls.MForm.Controls.Additions
                 // A new serializer is built on every access, with the pairs converter registered
                 // each time.
                 JavaScriptSerializer s = new JavaScriptSerializer();
-                PairsJavaScriptConverter pairsConverter = new PairsJavaScriptConverter();
+                CompareConstraintJavaScriptConverter pairsConverter = new CompareConstraintJavaScriptConverter();
                 s.RegisterConverters(new[] { pairsConverter });
                 return s;
             }

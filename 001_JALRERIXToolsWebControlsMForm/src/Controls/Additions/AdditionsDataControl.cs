@@ -1,4 +1,3 @@
-using JALRERIX.Tools.Xml.Schema.Constraints.SimpleConstraints;
 using System.Collections.Generic;
 using System.Collections;
 using System.Linq;

@@ -1,4 +1,3 @@
-using JALRERIX.Tools.Xml.Schema.Constraints.SimpleConstraints;
 
 namespace JALRERIX.Tools.WebControls.MForm.Controls.Additions
 {

@@ -51,7 +51,7 @@ namespace JALRERIX.Tools.WebControls.MForm.Controls.Helper
             get
             {
                 // default implementation
-                if (null == base.OnClientClick)
+                if (string.IsNullOrEmpty(base.OnClientClick))
                     return "MBasis.add(this.parentNode.getAttribute('name')); return false;";
                 // otherwise
                 return base.OnClientClick;
@@ -67,7 +67,7 @@ namespace JALRERIX.Tools.WebControls.MForm.Controls.Helper
             get
             {
                 // default implementation
-                if (null == base.Text)
+                if (string.IsNullOrEmpty(base.Text))
                     return ActionText + " " + Owner.DisplayName;
                 // otherwise
                 return base.Text;

@@ -1,6 +1,5 @@
 using System.Web.UI.WebControls;
 using System.Web.UI;
-using JALRERIX.Tools.WebControls.MForm.Controls.Generic;
 using JALRERIX.Tools.WebControls.MForm.Resources;
 
 namespace JALRERIX.Tools.WebControls.MForm.Controls.ValueHandlers

@@ -1,0 +1,6 @@
+Type.registerNamespace('JALRERIX');
+
+JALRERIX.DescriptionInfo = function () {
+};
+
+if (typeof (Sys) !== 'undefined') Sys.Application.notifyScriptLoaded();

@@ -1,0 +1,6 @@
+Type.registerNamespace('JALRERIX');
+
+JALRERIX.RootValidator = function () {
+};
+
+if (typeof (Sys) !== 'undefined') Sys.Application.notifyScriptLoaded();

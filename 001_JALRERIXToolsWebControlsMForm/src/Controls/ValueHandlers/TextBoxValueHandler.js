@@ -1,0 +1,6 @@
+Type.registerNamespace('JALRERIX');
+
+JALRERIX.TextBoxValueHandler = function () {
+};
+
+if (typeof (Sys) !== 'undefined') Sys.Application.notifyScriptLoaded();
