@@ -34,4 +34,4 @@ CONF
 fastcgi-mono-server4 /applications=/:"$site" /socket=tcp:127.0.0.1:$fastcgi_port &
 trap 'kill $! 2>/dev/null' EXIT
 echo "MForm example on http://127.0.0.1:$port/"
-/usr/sbin/nginx -c "$run/nginx.conf"
+/usr/sbin/nginx -e "$run/error.log" -c "$run/nginx.conf"

@@ -49,3 +49,19 @@ namespace MForm.Tests.Pages
         }
     }
 }
+
+namespace MForm.Tests.Pages
+{
+    using JALRERIX.Tools.WebControls.MForm.Controls.Additions;
+
+    /// <summary>
+    /// Fails when the value of its leaf is empty.
+    /// </summary>
+    public class NotEmptyConstraint : Constraint
+    {
+        public override bool IsValid(OffspringItem item)
+        {
+            return !string.IsNullOrEmpty(((LeafItem)item).DataTypeValue);
+        }
+    }
+}
