@@ -1,7 +1,11 @@
 #!/usr/bin/env bash
 # Starts the example site on http://127.0.0.1:${PORT:-8080}/ : mono-fastcgi-server4 behind nginx,
-# both bound to 127.0.0.1. Needs mono-complete, mono-fastcgi-server4 and nginx-light.
+# both bound to 127.0.0.1. Installs mono-complete, mono-fastcgi-server4 and nginx-light if missing.
 set -eu
+if ! command -v fastcgi-mono-server4 >/dev/null || [ ! -x /usr/sbin/nginx ]; then
+  sudo=""; [ "$(id -u)" -eq 0 ] || sudo=sudo
+  $sudo apt-get update && $sudo apt-get install -y mono-complete mono-fastcgi-server4 nginx-light
+fi
 site=$(cd "$(dirname "$0")" && pwd)
 port=${PORT:-8080}
 fastcgi_port=${FASTCGI_PORT:-9000}

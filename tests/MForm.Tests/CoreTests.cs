@@ -1,6 +1,13 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Xml;
+using JALRERIX.Tools.WebControls.MForm.Controls;
+using JALRERIX.Tools.WebControls.MForm.Controls.DefaultTemplates;
+using JALRERIX.Tools.WebControls.MForm.Controls.Items;
+using JALRERIX.Tools.WebControls.MForm.Controls.ValueHandlers;
 using MForm.Tests.Hosting;
 using Xunit;
 
@@ -119,6 +126,27 @@ namespace MForm.Tests
             Assert.Equal("phone", posted.Value(choice.Key));
             Assert.Contains("/email\" style=\"display:none;\"", posted.Html);
             Assert.DoesNotContain("/phone\" style=", posted.Html);
+        }
+
+        [Fact]
+        public void ValueHandlerTemplateGivesEachEntryItsHandler()
+        {
+            var template = new ListBoxValueHandlerTemplate();
+            template.AddListItem(new ListItem("Red", "red"));
+            template.AddListItem(new ListItem("Blue", "blue"));
+            var data = new XmlDocument();
+            data.LoadXml("<paint><color>blue</color></paint>");
+            var root = new Root
+            {
+                Name = "paint",
+                DataSource = data,
+                Contents = new NavigationTests.Template(() => new Control[] { new Leaf { Name = "color", ValueHandlerTemplate = template } }),
+            };
+
+            root.DataBind();
+
+            var item = (LeafItem)root.SelectSingle("/paint/color");
+            Assert.Equal("blue", Assert.IsType<ListBoxValueHandler>(item.ValueHandler).ListBox.SelectedValue);
         }
 
         [Fact]

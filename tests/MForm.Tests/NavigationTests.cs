@@ -78,7 +78,7 @@ namespace MForm.Tests
             return root;
         }
 
-        private class Template : ITemplate
+        internal class Template : ITemplate
         {
             private readonly Func<IEnumerable<Control>> create;
 
