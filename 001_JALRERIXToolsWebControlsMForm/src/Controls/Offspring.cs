@@ -106,15 +106,7 @@ namespace JALRERIX.Tools.WebControls.MForm.Controls
 		/// </summary>
 		public OffspringItem ParentItem
 		{
-			get
-			{
-				for (Control control = Parent; control != null; control = control.Parent)
-				{
-					var item = control as OffspringItem;
-					if (item != null) return item;
-				}
-				return null;
-			}
+			get { return OffspringItem.Containing(this); }
 		}
 
 		/// <summary>

@@ -58,6 +58,19 @@ namespace JALRERIX.Tools.WebControls.MForm.Controls.Items
 		}
 
 		/// <summary>
+		/// Gets the nearest item a control sits in; null outside of any item.
+		/// </summary>
+		internal static OffspringItem Containing(Control control)
+		{
+			for (Control parent = control.Parent; parent != null; parent = parent.Parent)
+			{
+				var item = parent as OffspringItem;
+				if (item != null) return item;
+			}
+			return null;
+		}
+
+		/// <summary>
 		/// Asks each constraint of this entry and of the entries below it; every failed constraint
 		/// adds an error cause to the validator.
 		/// </summary>

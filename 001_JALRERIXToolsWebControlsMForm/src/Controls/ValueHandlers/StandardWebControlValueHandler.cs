@@ -48,12 +48,8 @@ namespace JALRERIX.Tools.WebControls.MForm.Controls.ValueHandlers
 		{
 			get
 			{
-				for (Control parent = Parent; parent != null; parent = parent.Parent)
-				{
-					var item = parent as OffspringItem;
-					if (item != null) return item.Mode;
-				}
-				return FormBuilderMode.Edit;
+				var item = OffspringItem.Containing(this);
+				return item == null ? FormBuilderMode.Edit : item.Mode;
 			}
 		}
 
