@@ -284,10 +284,9 @@ namespace JALRERIX.Tools.Xml.Schema
         {
             foreach (XmlSchemaObject current in schemaObjectCollection)
             {
-                // Every entry must be an XmlSchemaAttribute. Any other entry in the collection
-                // makes this cast throw InvalidCastException, which ends the whole traversal.
-                XmlSchemaAttribute schemaAttribute = (XmlSchemaAttribute)current;
-                TraverseAnnotated(schemaAttribute, visited);
+                // The collection holds attributes and attribute group references; each entry goes
+                // to TraverseAnnotated, which dispatches on its type.
+                TraverseAnnotated((XmlSchemaAnnotated)current, visited);
             }
         }
 

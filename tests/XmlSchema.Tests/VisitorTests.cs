@@ -93,13 +93,15 @@ namespace XmlSchema.Tests
       </xs:sequence>
       <xs:attribute name='id' type='xs:int' use='required'/>
       <xs:attribute ref='t:lang'/>
+      <xs:attributeGroup ref='t:audit'/>
     </xs:complexType>
   </xs:element>
   <xs:element name='note' type='xs:string'/>
   <xs:element name='payment' abstract='true'/>
   <xs:element name='cash' substitutionGroup='t:payment'/>
   <xs:element name='card' substitutionGroup='t:payment' type='xs:string'/>
-  <xs:attribute name='lang' type='xs:language'/>";
+  <xs:attribute name='lang' type='xs:language'/>
+  <xs:attributeGroup name='audit'><xs:attribute name='by' type='xs:string'/></xs:attributeGroup>";
 
         [Fact]
         public void TraverseElementBuildsTheTreeOfTheSchema()
@@ -117,6 +119,9 @@ namespace XmlSchema.Tests
                 "    @id Int\n" +
                 "    @ref lang\n" +
                 "      @lang Language\n" +
+                "    attributegroupref\n" +
+                "      attributegroup\n" +
+                "        @by String\n" +
                 "    sequence\n" +
                 "      ref note\n" +
                 "        note String\n" +
