@@ -7,6 +7,12 @@ namespace JALRERIX.Tools.WebControls.MForm.Controls.ValueHandlers
 	/// </summary>
 	public class ListBoxValueHandler : StandardWebControlValueHandler<ListBox>
 	{
+		public ListBoxValueHandler()
+		{
+			// A list box without an ID posts nothing.
+			ListBox.ID = "ListBox";
+		}
+
 		public ListBox ListBox
 		{
 			get { return Control; }

@@ -1,0 +1,23 @@
+<%@ Page Language="C#" %>
+<%@ Import Namespace="JALRERIX.Tools.WebControls.MForm.Controls" %>
+<%@ Import Namespace="JALRERIX.Tools.WebControls.MForm.Controls.Items" %>
+<script runat="server">
+    protected void Colour_Init(object sender, EventArgs e)
+    {
+        var template = new JALRERIX.Tools.WebControls.MForm.Controls.DefaultTemplates.ListBoxValueHandlerTemplate();
+        foreach (var colour in new[] { "red", "green", "blue" }) template.AddListItem(new ListItem(colour));
+        ((Leaf)sender).ValueHandlerTemplate = template;
+    }
+
+    protected void Page_PreRender(object sender, EventArgs e)
+    {
+        result.Text = ((LeafItem)form1.SelectSingle("/team/colour")).DataTypeValue;
+    }
+</script>
+<html><body><form runat="server"><asp:ScriptManager ID="sm" runat="server" />
+<mf:Root ID="form1" Name="team" DataSourceID="xml1" runat="server">
+  <Contents><mf:Leaf Name="colour" OnInit="Colour_Init" runat="server" /></Contents>
+</mf:Root>
+<asp:XmlDataSource ID="xml1" runat="server"><Data><team><colour>green</colour></team></Data></asp:XmlDataSource>
+<i id="result"><asp:Literal ID="result" runat="server" /></i>
+</form></body></html>
