@@ -1,13 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
-using System.Web.UI;
-using System.Web.UI.WebControls;
-using System.Xml;
-using JALRERIX.Tools.WebControls.MForm.Controls;
-using JALRERIX.Tools.WebControls.MForm.Controls.DefaultTemplates;
-using JALRERIX.Tools.WebControls.MForm.Controls.Items;
-using JALRERIX.Tools.WebControls.MForm.Controls.ValueHandlers;
 using MForm.Tests.Hosting;
 using Xunit;
 
@@ -83,6 +76,17 @@ namespace MForm.Tests
         }
 
         [Fact]
+        public void PostedEntryTheBrowserNeverHadGetsItsMinimumEntries()
+        {
+            var form = site.Get("Edit.aspx");
+
+            var posted = form.Post(new Dictionary<string, string> { { Entries(form, "form1_i1/address").Key, "1,2,3" } });
+
+            Assert.Equal(new[] { "7", "Ada", "10.12.1815", "London", "Paris", "", "ada@example.org", "" }, Values(posted));
+            Assert.Equal("1", Entries(posted, "form1_i1_ctl05_i3/city").Value);
+        }
+
+        [Fact]
         public void ViewModeShowsTextOnly()
         {
             var form = site.Get("Edit.aspx?mode=View");
@@ -129,24 +133,16 @@ namespace MForm.Tests
         }
 
         [Fact]
-        public void ValueHandlerTemplateGivesEachEntryItsHandler()
+        public void ValueHandlerTemplateShowsTheDataAndReadsAPostedChoice()
         {
-            var template = new ListBoxValueHandlerTemplate();
-            template.AddListItem(new ListItem("Red", "red"));
-            template.AddListItem(new ListItem("Blue", "blue"));
-            var data = new XmlDocument();
-            data.LoadXml("<paint><color>blue</color></paint>");
-            var root = new Root
-            {
-                Name = "paint",
-                DataSource = data,
-                Contents = new NavigationTests.Template(() => new Control[] { new Leaf { Name = "color", ValueHandlerTemplate = template } }),
-            };
+            var form = site.Get("Team.aspx");
+            var list = form.Fields.Single(field => field.Key.EndsWith("$ListBox"));
+            Assert.Equal("green", list.Value);
 
-            root.DataBind();
+            var posted = form.Post(new Dictionary<string, string> { { list.Key, "blue" } });
 
-            var item = (LeafItem)root.SelectSingle("/paint/color");
-            Assert.Equal("blue", Assert.IsType<ListBoxValueHandler>(item.ValueHandler).ListBox.SelectedValue);
+            Assert.Equal("blue", posted.Value(list.Key));
+            Assert.Contains("<i id=\"result\">blue</i>", posted.Html);
         }
 
         [Fact]

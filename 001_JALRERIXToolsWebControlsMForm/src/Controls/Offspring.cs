@@ -201,13 +201,14 @@ namespace JALRERIX.Tools.WebControls.MForm.Controls
 		}
 
 		/// <summary>
-		/// Recreates the items of the last response, or those the browser posted back.
+		/// Recreates the items of the last response, or those the browser posted back; a basis that
+		/// has neither, as in an entry the browser never had, makes its minimum of items.
 		/// </summary>
 		protected override void CreateChildControls()
 		{
 			Controls.Clear();
 			string posted = Page != null && Page.IsPostBack ? Page.Request.Form[ItemsFieldName] : null;
-			string list = posted ?? ViewState.GetValue(ItemsKey, string.Empty);
+			string list = posted ?? ViewState[ItemsKey] as string ?? string.Join(",", Enumerable.Range(1, DefaultMinRenderedOccurs));
 			foreach (string index in list.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
 			{
 				AddItem(int.Parse(index));
