@@ -44,11 +44,21 @@ namespace MForm.Tests
         }
 
         [Fact]
-        public void AddedEntryComesBackWithItsTypedValue()
+        public void AddedEntryIsCheckedAndComesBackWithItsTypedValue()
         {
             Find("div.MForm-Basis[name$='/address'] > input.Add").Click();
             browser.Driver.FindElements(By.CssSelector("div.MForm-Basis[name$='/city'] input[type=text]"))[2].SendKeys("Rome");
+            var room = browser.Driver.FindElements(By.CssSelector("div.MForm-Basis[name$='/room'] input[type=text]"))[2];
+            room.SendKeys("abc");
+            // The copy shows the description of its own addition, once.
+            Assert.Single(browser.Driver.FindElements(By.CssSelector("div.MForm-Basis[name$='/address'] > div.MForm-Item:last-of-type span.MForm-Info")));
 
+            Find("#save").Click();
+
+            Assert.Equal(true, Script("return window.notPostedBack"));
+            Assert.Equal("Room is no number.", Find("#v").Text);
+            room.Clear();
+            room.SendKeys("12");
             Save();
 
             Assert.Equal(new[] { "London", "Paris", "Rome" }, Cities());

@@ -38,7 +38,10 @@ var MBasis = {
             MBasis.rename(this, 'name', uniquePrefix + '$i' + index + '$', uniquePrefix + '$i' + next + '$');
         });
         entry.find('input[type=text], textarea, input.HiddenInput').val('');
+        // The copy gets additions of its own, which show their texts anew.
+        entry.find('span.MForm-Info').remove();
         entry.insertAfter(last);
+        if (JALRERIX.Addition) JALRERIX.Addition.createAll(entry);
     },
 
     rename: function (element, attribute, from, to) {

@@ -5,7 +5,12 @@
   <Contents>
     <mf:Leaf Name="name" runat="server"><Additions><mfa:DescriptionInfo InfoText="First and last name" runat="server" /></Additions></mf:Leaf>
     <mf:Leaf Name="born" DataType="Date" runat="server"><Additions><mfa:DataTypeConstraint InfoText="Born is no date." runat="server" /></Additions></mf:Leaf>
-    <mf:Branch Name="address" MinOccurs="0" MaxOccurs="3" runat="server"><Contents><mf:Leaf Name="city" runat="server" /></Contents></mf:Branch>
+    <mf:Branch Name="address" MinOccurs="0" MaxOccurs="3" runat="server"><Contents>
+      <mf:Leaf Name="city" runat="server" />
+      <mf:Leaf Name="room" DataType="Int" runat="server"><Additions>
+        <mfa:DescriptionInfo InfoText="Room number" runat="server" /><mfa:DataTypeConstraint InfoText="Room is no number." runat="server" />
+      </Additions></mf:Leaf>
+    </Contents></mf:Branch>
     <mf:Choice runat="server"><Contents><mf:Leaf Name="email" runat="server" /><mf:Leaf Name="phone" runat="server" /></Contents></mf:Choice>
   </Contents>
 </mf:Root>

@@ -13,10 +13,10 @@ JALRERIX.Addition.prototype = {
 
 JALRERIX.Addition.registerClass('JALRERIX.Addition');
 
-// Creates the additions of every entry below an element; each entry keeps its own in
+// Creates the additions of an entry and of every entry below it; each entry keeps its own in
 // $(entry).data('additions').
 JALRERIX.Addition.createAll = function (element) {
-    $(element).find('div.MForm-Item').each(function () {
+    $(element).find('div.MForm-Item').addBack('div.MForm-Item').each(function () {
         var item = this, additions = [];
         $.each(item.childNodes, function (i, node) {
             if (node.nodeType !== 8 || node.data.charAt(0) !== '[') return;
