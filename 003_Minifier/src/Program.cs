@@ -12,7 +12,7 @@ namespace Minifier
     {
         const string cssPrefixName = "compressed";
 
-        static Regex urlRegex = new Regex("url\\((?<url>.+)\\)");
+        static Regex urlRegex = new Regex("url\\((?<quote>[\"']?)(?<url>[^)\"']+)\\k<quote>\\)");
         /// <summary>
         /// Captures the file name and an optional middle segment before ".css"; the middle segment
         /// picks the bundle, e.g. "site.print.css" goes to "compressed.print.css".
@@ -111,20 +111,24 @@ namespace Minifier
         static string GetMinifiedCss(string path, string filePath)
         {
             var withoutName = filePath.Substring(0, filePath.LastIndexOf(Path.DirectorySeparatorChar));
-            // Assumes each stylesheet lies below the root folder; a file directly in the root
-            // makes this start index equal the string length and yields an empty prefix, giving
-            // "url(/...)".
-            var relativeToCssFolder = withoutName.Substring(path.Length + 1).Replace(Path.DirectorySeparatorChar, '/');
+            // A file directly in the root folder gets no prefix; a trailing separator on the root
+            // is not counted.
+            var root = path.TrimEnd(Path.DirectorySeparatorChar);
+            var relativeToCssFolder = withoutName.Length > root.Length ? withoutName.Substring(root.Length + 1).Replace(Path.DirectorySeparatorChar, '/') + "/" : string.Empty;
 
             var cssText = File.ReadAllText(filePath);
 
             var builder = new StringBuilder(cssText);
             foreach (Match match in urlRegex.Matches(cssText))
             {
-                // Prefixes each link with the file's folder relative to the root, e.g.
-                // "url(img/a.png)" in "themes\dark" becomes "url(themes/dark/img/a.png)" inside
-                // the bundle at the root.
-                var newLink = "url(" + relativeToCssFolder + "/" + match.Groups["url"].Value + ")";
+                // Prefixes each relative link with the file's folder relative to the root, inside
+                // its quotes, e.g. "url(img/a.png)" in "themes\dark" becomes
+                // "url(themes/dark/img/a.png)" inside the bundle at the root. Site-root, absolute
+                // and data links stay as they are.
+                var url = match.Groups["url"].Value;
+                if (url.StartsWith("/") || url.Contains(":")) continue;
+                var quote = match.Groups["quote"].Value;
+                var newLink = "url(" + quote + relativeToCssFolder + url + quote + ")";
                 // Replaces every identical occurrence at once, so a link repeated in one file is
                 // rewritten once per match.
                 builder.Replace(match.Groups[0].Value, newLink);

@@ -56,7 +56,10 @@ namespace Minifier.Tests
         [Fact]
         public void CssBundlesByMiddleNameAndRewritesLinksRelativeToTheRoot()
         {
-            Write("themes/dark/site.css", ".logo { background: url(img/logo.png); }");
+            Write("themes/dark/site.css", ".logo { background: url(img/logo.png); }\n"
+                + ".q { background: url('img/q.png') } .s { background: url(/s.png) } .h { background: url(http://example.org/h.png) }\n"
+                + ".two { background: url(img/one.png) no-repeat; border-image: url(img/two.png) 30; }");
+            Write("top.css", ".top { background: url(img/top.png); }");
             Write("themes/x.print.css", ".page { color: black; }");
             Write("a.debug.js", "var one = 1;");
 
@@ -64,10 +67,28 @@ namespace Minifier.Tests
 
             var bundle = Read("compressed.css");
             Assert.Contains("url(themes/dark/img/logo.png)", bundle);
+            // Quoted links keep their quotes; site-root and absolute links stay; each link on a
+            // line is rewritten; a stylesheet in the root folder keeps its links.
+            Assert.Contains("url('themes/dark/img/q.png')", bundle);
+            Assert.Contains("url(/s.png)", bundle);
+            Assert.Contains("url(http://example.org/h.png)", bundle);
+            Assert.Contains("url(themes/dark/img/one.png) no-repeat", bundle);
+            Assert.Contains("url(themes/dark/img/two.png) 30", bundle);
+            Assert.Contains("url(img/top.png)", bundle);
             Assert.DoesNotContain(".page", bundle);
             Assert.Contains(".page{", Read("compressed.print.css"));
             // The css job runs in addition to the script job.
             Assert.True(File.Exists(Path.Combine(root, "a.js")));
+        }
+
+        [Fact]
+        public void CssRootGivenWithATrailingSeparatorKeepsTheLinksWhole()
+        {
+            Write("themes/site.css", ".logo { background: url(img/logo.png); }");
+
+            RunMain(root + Path.DirectorySeparatorChar, "css");
+
+            Assert.Contains("url(themes/img/logo.png)", Read("compressed.css"));
         }
 
         [Fact]
