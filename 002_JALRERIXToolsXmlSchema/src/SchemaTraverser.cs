@@ -852,9 +852,13 @@ namespace JALRERIX.Tools.Xml.Schema {
         }
 
         /// <summary>
-        /// Parent may be null for a prohibited root element.
+        /// Parent is null for a prohibited root element, which has no parent to be removed from;
+        /// its null result already prunes it.
         /// </summary>
         private void AddToPendingToRemove(Visited parent, Visited v) {
+            if (parent == null) {
+                return;
+            }
             if (!pendingToRemove.ContainsKey(parent)) {
                 pendingToRemove.Add(parent, new List<Visited>());
             }

@@ -808,7 +808,7 @@ namespace JALRERIX.Tools.Xml.Schema
             // These two names are mapped by hand rather than through the name-based parse below.
             if (qualifiedName.Name == "anySimpleType")
             {
-                return XmlTypeCode.UntypedAtomic;
+                return XmlTypeCode.AnyAtomicType;
             }
             if (qualifiedName.Name == "anyType")
             {

@@ -63,6 +63,11 @@ namespace XmlSchema.Tests
             Assert.Equal(new[] { "1", "5" }, values[0].parameters);
             Assert.Equal(new[] { "a" }, values[1].parameters);
             Assert.Empty(values[2].parameters);
+
+            // An entry without braces before one with them.
+            values = ValueParameters.GetValueParameters("plain,range{1,5}");
+            Assert.Equal(new[] { "plain", "range" }, values.Select(v => v.valueName));
+            Assert.Equal(new[] { "1", "5" }, values[1].parameters);
         }
 
         [Fact]

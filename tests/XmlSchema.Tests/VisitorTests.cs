@@ -179,7 +179,7 @@ namespace XmlSchema.Tests
 
         [Theory]
         [InlineData("string", Schemas.Xs, XmlTypeCode.String)]
-        [InlineData("anySimpleType", Schemas.Xs, XmlTypeCode.UntypedAtomic)]
+        [InlineData("anySimpleType", Schemas.Xs, XmlTypeCode.AnyAtomicType)]
         [InlineData("anyType", Schemas.Xs, XmlTypeCode.Item)]
         [InlineData("noSuchType", Schemas.Xs, null)]
         [InlineData("string", "urn:t", null)]

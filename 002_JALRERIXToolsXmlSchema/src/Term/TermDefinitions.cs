@@ -406,9 +406,9 @@ namespace JALRERIX.Tools.Xml.Schema.Term
                         }
                     case Action.MaxOccurs:
                         {
-                            // Only the first parameter is used; Convert.ToDecimal throws on a
-                            // non-numeric value such as "unbounded".
-                            decimal max = Convert.ToDecimal(actions[act].GetValue(0));
+                            // Only the first parameter is used; "unbounded" gives decimal.MaxValue,
+                            // as the schema object model reads it.
+                            decimal max = "unbounded".Equals(actions[act].GetValue(0)) ? decimal.MaxValue : Convert.ToDecimal(actions[act].GetValue(0));
                             v.MaxOccurs = max;
                             break;
                         }

@@ -22,8 +22,7 @@ namespace JALRERIX.Tools.Xml.Schema.Utils {
 					// gives null.
 					IEnumerator en = s.Schemas().GetEnumerator();
 					en.Reset();
-					en.MoveNext();
-					mainSchema = en.Current as XmlSchema;
+					mainSchema = en.MoveNext() ? en.Current as XmlSchema : null;
 				}
 				return mainSchema;
 			}

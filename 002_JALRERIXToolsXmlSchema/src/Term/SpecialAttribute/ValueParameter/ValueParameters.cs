@@ -33,8 +33,10 @@ namespace JALRERIX.Tools.Xml.Schema.Term.SpecialAttribute.ValueParameter {
 			List<ValueParameters> res = new List<ValueParameters>();
 
 			int end = content.IndexOf("}");
-			// Separators inside the first braces are skipped by searching from the closing brace.
-			int idx = end > 0 ? content.IndexOfAny(",;".ToCharArray(), end) : content.IndexOfAny(",;".ToCharArray());
+			int first = content.IndexOfAny(",;".ToCharArray());
+			// Separators inside the first entry's braces are skipped by searching from the closing
+			// brace; a separator before the opening brace ends an entry without braces.
+			int idx = end > 0 && content.IndexOf("{") < first ? content.IndexOfAny(",;".ToCharArray(), end) : first;
 			if (idx > 0) {
 				res.Add(new ValueParameters(content.Substring(0, idx)));
 				res.AddRange(GetValueParameters(content.Substring(idx + 1)));
