@@ -58,6 +58,7 @@ namespace JALRERIX.Tools.WebControls.MForm
 		/// </summary>
 		protected InvalidOffspringTypeException(SerializationInfo info, StreamingContext context) : base(info, context)
 		{
+			ValidType = (OffspringType)info.GetValue("ValidType", typeof(OffspringType));
 		}
 
 		public OffspringType ValidType
@@ -88,10 +89,8 @@ namespace JALRERIX.Tools.WebControls.MForm
 		[SecurityPermission(SecurityAction.LinkDemand, Flags = SecurityPermissionFlag.SerializationFormatter)]
 		public override void GetObjectData(SerializationInfo info, StreamingContext context)
 		{
+			// The base stores the message passed in; Message composes the prefix from ValidType.
 			base.GetObjectData(info, context);
-			// Stores the composed text, including the valid-type prefix, rather than only the
-			// message passed in.
-			info.AddValue("Message", Message);
 			info.AddValue("ValidType", ValidType);
 		}
 	}

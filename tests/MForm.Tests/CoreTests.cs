@@ -146,6 +146,20 @@ namespace MForm.Tests
         }
 
         [Fact]
+        public void MonthDayIsReadFromItsXmlForm()
+        {
+            var form = site.Get("Team.aspx");
+
+            Assert.Equal(new[] { "10.12" }, Values(form));
+        }
+
+        [Fact]
+        public void TitleWithoutAnOwnerShowsItsOwnText()
+        {
+            Assert.Contains("<div class=\"MForm-Content\">Team", site.Get("Team.aspx").Html);
+        }
+
+        [Fact]
         public void ModifierGetsTheEventsOfItsBasisAndItsItems()
         {
             var form = site.Get("Object.aspx");

@@ -264,10 +264,7 @@ namespace JALRERIX.Tools.WebControls.MForm.Controls
 
 		private void AddButton()
 		{
-			var button = new AddButton(this);
-			// A button renders the text of its base; hand it the default caption.
-			button.Text = button.Text;
-			Controls.Add(button);
+			Controls.Add(new AddButton(this));
 		}
 	}
 }

@@ -17,8 +17,7 @@ namespace JALRERIX.Tools.WebControls.MForm.Controls
     public class RootValidator : BaseValidator, IScriptControl
     {
         /// <summary>
-        /// Read by EvaluateIsValid to build the error message. This class never clears it, so
-        /// causes added in one validation stay for any later one on the same instance.
+        /// Read by EvaluateIsValid to build the error message; each validation clears it first.
         /// </summary>
         System.Collections.ObjectModel.Collection<JALRERIX.Tools.WebControls.MForm.Controls.Validators.ErrorCause> errorCauses = new System.Collections.ObjectModel.Collection<JALRERIX.Tools.WebControls.MForm.Controls.Validators.ErrorCause>();
         /// <summary>
@@ -81,6 +80,7 @@ namespace JALRERIX.Tools.WebControls.MForm.Controls
         /// </returns>
         protected override bool EvaluateIsValid()
         {
+            ErrorCauses.Clear();
             // Any stops at the first failing item, so later items are not validated and add no
             // error causes.
             if (Root.Items.Any(item => !item.Validate(this)))

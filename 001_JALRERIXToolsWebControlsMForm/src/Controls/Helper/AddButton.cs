@@ -100,6 +100,9 @@ namespace JALRERIX.Tools.WebControls.MForm.Controls.Helper
 
         protected override void AddAttributesToRender(HtmlTextWriter writer)
         {
+            // The base renders its own text, which the hiding Text does not reach: hand it the
+            // caption.
+            base.Text = Text;
             base.AddAttributesToRender(writer);
             // The name is the parent item's client ID, a slash, then the owner name.
             writer.AddAttribute("name", Owner.ParentItem.ClientID + "/" + Owner.Name);

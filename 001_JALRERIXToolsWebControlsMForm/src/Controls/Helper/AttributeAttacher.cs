@@ -10,8 +10,8 @@ using JALRERIX.Tools.WebControls.MForm.Design;
 namespace JALRERIX.Tools.WebControls.MForm.Controls.Helper {
     public static class AttributeAttacher {
         /// <summary>
-        /// Caches the marked properties per control type so reflection runs once per type; the
-        /// dictionary has no lock.
+        /// Caches the marked properties per control type so reflection runs once per type; reads
+        /// and writes take its lock, since requests render at the same time.
         /// </summary>
         private static Dictionary<Type, IEnumerable<AttributeStruct>> attributeForTypeDictionary = new Dictionary<Type, IEnumerable<AttributeStruct>>();
 
@@ -45,12 +45,14 @@ namespace JALRERIX.Tools.WebControls.MForm.Controls.Helper {
         }
 
         private static IEnumerable<AttributeStruct> GetAttributesForType(Type type) {
-            if (!attributeForTypeDictionary.ContainsKey(type)) {
-                // ToArray runs the lazy scan now, so the cached value is a fixed list rather than
-                // a query rerun on each read.
-                attributeForTypeDictionary[type] = CreateAttributesForType(type).ToArray();
+            lock (attributeForTypeDictionary) {
+                if (!attributeForTypeDictionary.ContainsKey(type)) {
+                    // ToArray runs the lazy scan now, so the cached value is a fixed list rather
+                    // than a query rerun on each read.
+                    attributeForTypeDictionary[type] = CreateAttributesForType(type).ToArray();
+                }
+                return attributeForTypeDictionary[type];
             }
-            return attributeForTypeDictionary[type];
         }
 
         private static IEnumerable<AttributeStruct> CreateAttributesForType(Type type) {
@@ -75,11 +77,12 @@ namespace JALRERIX.Tools.WebControls.MForm.Controls.Helper {
 
 
             // Properties marked as URLs are turned into client addresses, so a site-relative link
-            // becomes a path the browser can use.
+            // becomes a path the browser can use; a property or type with a type converter of its
+            // own is written with it in the invariant culture.
             if (propertyDescriptorInfo.Attributes[typeof(UrlPropertyAttribute)] != null) {
                 return control.ResolveClientUrl((string)val);
             }
-            else if (propertyDescriptorInfo.Attributes[typeof(UrlPropertyAttribute)] != null) {
+            else if (!propertyDescriptorInfo.Attributes[typeof(TypeConverterAttribute)].Equals(TypeConverterAttribute.Default)) {
                 return propertyDescriptorInfo.Converter.ConvertToString(null, CultureInfo.InvariantCulture, val);
                 
             }

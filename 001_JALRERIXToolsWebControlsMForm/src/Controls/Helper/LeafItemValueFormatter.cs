@@ -78,12 +78,13 @@ namespace JALRERIX.Tools.WebControls.MForm.Controls.Helper
       try
       {
         // If the input is not valid in the current culture, it is retried as invariant. This lets
-        // "1.5" entered as XML-style text still convert.
-        return decimal.Parse(userValue, CultureInfo.CurrentCulture).ToString(CultureInfo.InvariantCulture);
+        // "1.5" entered as XML-style text still convert. Group separators are not taken, so a
+        // dot or comma is never read as one.
+        return decimal.Parse(userValue, NumberStyles.Number & ~NumberStyles.AllowThousands, CultureInfo.CurrentCulture).ToString(CultureInfo.InvariantCulture);
       }
       catch (FormatException)
       {
-        return decimal.Parse(userValue, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture);
+        return decimal.Parse(userValue, NumberStyles.Number & ~NumberStyles.AllowThousands, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture);
       }
     }
 
@@ -150,16 +151,16 @@ namespace JALRERIX.Tools.WebControls.MForm.Controls.Helper
           return "yyyy-MM";
 
         case XmlTypeCode.GMonthDay:
-          return "MM-dd";
+          return "--MM-dd";
 
         case XmlTypeCode.GYear:
           return "yyyy";
 
         case XmlTypeCode.GMonth:
-          return "MM";
+          return "--MM";
 
         case XmlTypeCode.GDay:
-          return "dd";
+          return "---dd";
       }
 
       return null;

@@ -23,6 +23,16 @@ namespace JALRERIX.Tools.WebControls.MForm.Controls.Modifiers
 			e.Item.PreRender += OnItemPreRenderInternal;
 		}
 
+		/// <summary>
+		/// Unhooks the per-item stages from an item, when the modifier is taken away.
+		/// </summary>
+		internal void OnItemRemovedInternal (JALRERIX.Tools.WebControls.MForm.Controls.Items.OffspringItem item)
+		{
+			item.Init -= OnItemInitInternal;
+			item.Load -= OnItemLoadInternal;
+			item.PreRender -= OnItemPreRenderInternal;
+		}
+
 		protected virtual void OnBasisInit (T offspring, EventArgs e) { }
 		protected virtual void OnBasisLoad (T offspring, EventArgs e) { }
 		protected virtual void OnBasisPreRender (T offspring, EventArgs e) { }

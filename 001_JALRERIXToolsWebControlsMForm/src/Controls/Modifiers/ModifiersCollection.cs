@@ -81,8 +81,30 @@ namespace JALRERIX.Tools.WebControls.MForm.Controls.Modifiers
             Parent.Load -= oldItem.OnBasisLoadInternal;
             Parent.PreRender -= oldItem.OnBasisPreRenderInternal;
             Parent.ItemCreated -= oldItem.OnItemCreatedInternal;
+            // Items already created drop its item handlers too.
+            if (Parent.HasControls())
+                foreach (OffspringItem existingItem in Parent.Items)
+                    oldItem.OnItemRemovedInternal(existingItem);
 
             base.RemoveItem(index);
+        }
+
+        /// <summary>
+        /// Removes each modifier on its own, so its handlers go with it.
+        /// </summary>
+        protected override void ClearItems()
+        {
+            while (Count > 0)
+                RemoveItem(Count - 1);
+        }
+
+        /// <summary>
+        /// Unhooks the replaced modifier and hooks the new one.
+        /// </summary>
+        protected override void SetItem(int index, TModifier item)
+        {
+            RemoveItem(index);
+            InsertItem(index, item);
         }
         #endregion Protected Methods
 

@@ -32,9 +32,9 @@ namespace JALRERIX.Tools.WebControls.MForm.Controls.Titles
     {
       get
       {
-        // Falls back to the owner's display name, so a title created through the parameterless
-        // constructor with no text throws here.
-        return base.Text ?? owner.DisplayName;
+        // Falls back to the owner's display name; a title created through the parameterless
+        // constructor has no owner and shows only its own text.
+        return base.Text ?? owner?.DisplayName;
       }
     }
 
@@ -42,14 +42,16 @@ namespace JALRERIX.Tools.WebControls.MForm.Controls.Titles
     {
       base.CreateChildControls();
       this.Controls.Add(MinimizeButton);
-      this.Controls.Add(new RemovalButton(this.owner));
+      if (this.owner != null)
+        this.Controls.Add(new RemovalButton(this.owner));
     }
 
 	protected override void OnPreRender(System.EventArgs e)
 	{
 		base.OnPreRender(e);
 		// Runs on every pre-render, so each render adds one more TitleAddition to the owner.
-		this.owner.Additions.Add(new TitleAddition());
+		if (this.owner != null)
+			this.owner.Additions.Add(new TitleAddition());
 	}
   }
 }

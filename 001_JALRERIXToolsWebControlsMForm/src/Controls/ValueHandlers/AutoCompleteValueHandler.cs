@@ -98,8 +98,8 @@ public class AutoCompleteValueHandler : TextBoxValueHandler
     }
 
     /// <summary>
-    /// Only the first result counts. If it deserializes to a Pair, First is used; on
-    /// InvalidOperationException the raw string is kept. A null or empty array gives "".
+    /// Only the first result counts. If it deserializes to a Pair, First is used; when it is not
+    /// such JSON, as for plain text, the raw string is kept. A null or empty array gives "".
     /// </summary>
     private static string GetValueFromResults(string[] values)
     {
@@ -111,6 +111,10 @@ public class AutoCompleteValueHandler : TextBoxValueHandler
             return GetJavascriptSerializedValue(values[0]);
         }
         catch(InvalidOperationException)
+        {
+            return values[0];
+        }
+        catch(ArgumentException)
         {
             return values[0];
         }
