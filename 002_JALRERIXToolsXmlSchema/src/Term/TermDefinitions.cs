@@ -408,7 +408,8 @@ namespace JALRERIX.Tools.Xml.Schema.Term
                         {
                             // Only the first parameter is used; "unbounded" gives decimal.MaxValue,
                             // as the schema object model reads it.
-                            decimal max = "unbounded".Equals(actions[act].GetValue(0)) ? decimal.MaxValue : Convert.ToDecimal(actions[act].GetValue(0));
+                            string s = actions[act][0];
+                            decimal max = s == "unbounded" ? decimal.MaxValue : Convert.ToDecimal(s);
                             v.MaxOccurs = max;
                             break;
                         }
