@@ -25,7 +25,7 @@ namespace JALRERIX.Tools.WebControls.MForm.Controls.Helper
         // to clear the offset.
         if (value.Value < 0.0)
           throw new ArgumentOutOfRangeException("value", "Invalid Left");
-        ViewState["Left"] = (object) value;
+        ViewState["Left"] = value;
       }
     }
 
@@ -40,7 +40,7 @@ namespace JALRERIX.Tools.WebControls.MForm.Controls.Helper
       {
         if (value.Value < 0.0)
           throw new ArgumentOutOfRangeException("value", "Invalid Right");
-        ViewState["Right"] = (object) value;
+        ViewState["Right"] = value;
       }
     }
 

@@ -37,10 +37,10 @@ namespace JALRERIX.Tools.WebControls.MForm.Controls.ValueHandlers
         {
             // The hidden input, not Label.Text, is the source of the value, because a label posts
             // nothing back and only the input survives a postback.
-            get { return ((HtmlInputHidden)HiddenInput).Value; }
+            get { return HiddenInput.Value; }
             set
             {
-                ((HtmlInputHidden)HiddenInput).Value = value;
+                HiddenInput.Value = value;
                 // Keeps the visible text equal to the stored value; the input is created on
                 // demand, so setting Value before child controls exist still works.
                 Label.Text = value;
