@@ -34,8 +34,7 @@ namespace JALRERIX.Tools.WebControls.MForm.Resources {
                 // Not locked; two threads may both create a manager, which only costs a duplicate
                 // that is then discarded.
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("JALRERIX.Tools.WebControls.MForm.Resources.RestrictionErrorMessageResource", typeof(RestrictionErrorMessageResource).Assembly);
-                    resourceMan = temp;
+                    resourceMan = new global::System.Resources.ResourceManager("JALRERIX.Tools.WebControls.MForm.Resources.RestrictionErrorMessageResource", typeof(RestrictionErrorMessageResource).Assembly);
                 }
                 return resourceMan;
             }
