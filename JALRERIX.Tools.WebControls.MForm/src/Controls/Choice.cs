@@ -38,10 +38,10 @@ namespace JALRERIX.Tools.WebControls.MForm.Controls
 			get
 			{
 				// A throwaway item at index 0 is built only to enumerate the possible options.
-				var itemList = new ChoiceItem(this, 0);
+				var item = new ChoiceItem(this, 0);
 				// Joins each option's XPath with the union operator, so "a" and "b" give "a | b",
 				// matching whichever option is present.
-				return string.Join(" | ", itemList.Offsprings.Select(offspring => offspring.XPathName).ToArray());
+				return string.Join(" | ", item.Offsprings.Select(offspring => offspring.XPathName).ToArray());
 			}
 		}
 
