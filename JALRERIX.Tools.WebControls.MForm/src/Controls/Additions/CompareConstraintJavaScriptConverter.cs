@@ -21,11 +21,11 @@ namespace JALRERIX.Tools.WebControls.MForm.Controls.Additions
     {
       // Duplicate keys keep the last value; enum values are sent as their names rather than
       // numbers.
-      var dict = obj as IEnumerable<KeyValuePair<string,object>>;
-      if (dict != null)
+      var pairs = obj as IEnumerable<KeyValuePair<string,object>>;
+      if (pairs != null)
       {
         var result = new Dictionary<string, object>();
-        foreach (var kvp in dict)
+        foreach (var kvp in pairs)
         {
           var value = kvp.Value is Enum ? kvp.Value.ToString() : kvp.Value;
           result[kvp.Key] = value;
