@@ -80,8 +80,7 @@ namespace JALRERIX.Tools.Xml.Schema
         {
             // The root element is visited with no parent, so the factory and any override of
             // CreateCurrent must accept a null parent here.
-            var result = TraverseAnnotated(schemaElement, null);
-            return result;
+            return TraverseAnnotated(schemaElement, null);
         }
 
         /// <summary>
@@ -92,16 +91,16 @@ namespace JALRERIX.Tools.Xml.Schema
         /// <returns>The prefix which will be used if there is a name collision in the manager</returns>
         public string RegisterNewPrefix(string uri)
         {
-            int num1 = 1;
+            int number = 1;
             // The loop finds the first unused prefix of the form p1, p2, and so on. If p1 and p2
             // are already bound, the uri is added and returned under "p3". A uri that is already
             // registered still gets a further prefix on each call.
-            while (Manager.LookupNamespace(string.Concat("p", num1)) != null)
+            while (Manager.LookupNamespace(string.Concat("p", number)) != null)
             {
-                num1++;
+                number++;
             }
-            Manager.AddNamespace(string.Concat("p", num1), uri);
-            return string.Concat("p", num1);
+            Manager.AddNamespace(string.Concat("p", number), uri);
+            return string.Concat("p", number);
         }
 
         /// <summary>
@@ -148,11 +147,11 @@ namespace JALRERIX.Tools.Xml.Schema
         /// <summary>
         /// Visits the XmlSchemaAll
         /// </summary>
-        /// <param name="xsa">The XmlSchemaAll to visitor</param>
-        /// <param name="v">The visited object context</param>
-        protected virtual void TraverseAll(XmlSchemaAll xsa, TVisited v)
+        /// <param name="schemaAll">The XmlSchemaAll to visit</param>
+        /// <param name="visited">The visited object context</param>
+        protected virtual void TraverseAll(XmlSchemaAll schemaAll, TVisited visited)
         {
-            this.PerformCommonForGroupBase(xsa, v);
+            this.PerformCommonForGroupBase(schemaAll, visited);
         }
 
         /// <summary>
@@ -198,9 +197,9 @@ namespace JALRERIX.Tools.Xml.Schema
         /// Visit an XmlSchemaAnnotation
         /// </summary>
         /// <param name="parent">The visited context object.</param>
-        protected virtual void TraverseAnnotation(XmlSchemaAnnotation xsa, TVisited parent)
+        protected virtual void TraverseAnnotation(XmlSchemaAnnotation schemaAnnotation, TVisited parent)
         {
-            foreach (var xso in xsa.Items)
+            foreach (var xso in schemaAnnotation.Items)
             {
                 // Each annotation item gets a node under the annotated object's node, and the
                 // appinfo and documentation hooks receive that item's node.
@@ -391,28 +390,28 @@ namespace JALRERIX.Tools.Xml.Schema
         /// <summary>
         /// A method that is called whenever a cycle is found while visiting all properties
         /// </summary>
-        protected virtual void TraverseCycle(XmlSchemaElement xse, TVisited v)
+        protected virtual void TraverseCycle(XmlSchemaElement schemaElement, TVisited visited)
         {
         }
 
         /// <summary>
         /// Visit an XmlSchemaDocumentation
         /// </summary>
-        protected virtual void TraverseDocumentation(XmlSchemaDocumentation x, TVisited v)
+        protected virtual void TraverseDocumentation(XmlSchemaDocumentation schemaDocumentation, TVisited visited)
         {
         }
 
         /// <summary>
         /// Visit an XmlSchemaElement
         /// </summary>
-        protected virtual void TraverseElement(XmlSchemaElement schemaElement, TVisited v)
+        protected virtual void TraverseElement(XmlSchemaElement schemaElement, TVisited visited)
         {
             // The node passed in is the one TraverseAnnotated has just created for this element,
             // so the check runs after the node exists but before any of its content is walked.
             // Returning early leaves that node in the tree without children.
-            if (HasCycles(v, schemaElement))
+            if (HasCycles(visited, schemaElement))
             {
-                TraverseCycle(schemaElement, v);
+                TraverseCycle(schemaElement, visited);
                 return;
             }
             else
@@ -425,7 +424,7 @@ namespace JALRERIX.Tools.Xml.Schema
                 // skipped.
                 if (xsct != null && xsct.IsAbstract || schemaElement.IsAbstract)
                 {
-                    TraverseSubstitutions(schemaElement, v);
+                    TraverseSubstitutions(schemaElement, visited);
                 }
                 else
                 {
@@ -434,23 +433,23 @@ namespace JALRERIX.Tools.Xml.Schema
                         // The referenced global element is walked as a child of the current
                         // element's node. A name that is not found gives null, and the cast and
                         // TraverseAnnotated both pass null through without creating a node.
-                        TraverseAnnotated((XmlSchemaElement)SchemaSet.GlobalElements[schemaElement.RefName], v);
+                        TraverseAnnotated((XmlSchemaElement)SchemaSet.GlobalElements[schemaElement.RefName], visited);
                     }
                     // These checks are independent rather than else-if, so an element with both a
                     // ref and a type name walks both.
                     if (!schemaElement.SchemaTypeName.IsEmpty)
                     {
-                        TraverseTypeName(schemaElement.SchemaTypeName, v);
+                        TraverseTypeName(schemaElement.SchemaTypeName, visited);
                     }
                     // Constraints are walked before the inline type, so their nodes come ahead of
                     // it among the children.
                     if (schemaElement.Constraints.Count != 0)
                     {
-                        TraverseConstraints(schemaElement.Constraints, v);
+                        TraverseConstraints(schemaElement.Constraints, visited);
                     }
                     if (schemaElement.SchemaType != null)
                     {
-                        TraverseAnnotated(schemaElement.SchemaType, v);
+                        TraverseAnnotated(schemaElement.SchemaType, visited);
                     }
                 }
             }
@@ -498,24 +497,24 @@ namespace JALRERIX.Tools.Xml.Schema
         /// <summary>
         /// Visit an XmlSchemaFractionDigitsFacet
         /// </summary>
-        protected virtual void TraverseFractionDigitsFacet(XmlSchemaFractionDigitsFacet x, TVisited v)
+        protected virtual void TraverseFractionDigitsFacet(XmlSchemaFractionDigitsFacet schemaFractionDigitsFacet, TVisited visited)
         {
         }
 
         /// <summary>
         /// Visit an XmlSchemaGroup
         /// </summary>
-        protected virtual void TraverseGroup(XmlSchemaGroup xsg, TVisited v)
+        protected virtual void TraverseGroup(XmlSchemaGroup schemaGroup, TVisited visited)
         {
-            TraverseAnnotated(xsg.Particle, v);
+            TraverseAnnotated(schemaGroup.Particle, visited);
         }
 
         /// <summary>
         /// Visit an XmlSchemaGroupBase
         /// </summary>
-        protected virtual void TraverseGroupBase(XmlSchemaGroupBase xsgb, TVisited visited)
+        protected virtual void TraverseGroupBase(XmlSchemaGroupBase schemaGroupBase, TVisited visited)
         {
-            var fork = new TraverseFork<TVisited>(xsgb, visited);
+            var fork = new TraverseFork<TVisited>(schemaGroupBase, visited);
             fork.AddTraverseMethod<XmlSchemaAll>(TraverseAll);
             fork.AddTraverseMethod<XmlSchemaSequence>(TraverseSequence);
             fork.AddTraverseMethod<XmlSchemaChoice>(TraverseChoice);
@@ -525,11 +524,11 @@ namespace JALRERIX.Tools.Xml.Schema
         /// <summary>
         /// Visit an XmlSchemaGroupRef
         /// </summary>
-        protected virtual void TraverseGroupRef(XmlSchemaGroupRef xsgr, TVisited v)
+        protected virtual void TraverseGroupRef(XmlSchemaGroupRef schemaGroupRef, TVisited visited)
         {
             // The referenced group gets its own node under the current node, and its particle is
             // walked from there by TraverseGroup.
-            this.TraverseAnnotated(this.SchemaSetHelper.Groups[xsgr.RefName], v);
+            this.TraverseAnnotated(this.SchemaSetHelper.Groups[schemaGroupRef.RefName], visited);
         }
 
         /// <summary>
