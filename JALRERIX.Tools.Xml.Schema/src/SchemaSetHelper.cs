@@ -27,11 +27,11 @@ namespace JALRERIX.Tools.Xml.Schema
                 if (this.attributeGroups == null)
                 {
                     this.attributeGroups = new Dictionary<XmlQualifiedName, XmlSchemaAttributeGroup>();
-                    foreach (var schema in Set.Schemas())
+                    foreach (XmlSchema schema in Set.Schemas())
                     {
-                        foreach (XmlQualifiedName qName in ((XmlSchema)schema).AttributeGroups.Names)
+                        foreach (XmlQualifiedName qName in schema.AttributeGroups.Names)
                         {
-                            this.attributeGroups[qName] = ((XmlSchema) schema).AttributeGroups[qName] as XmlSchemaAttributeGroup;
+                            this.attributeGroups[qName] = schema.AttributeGroups[qName] as XmlSchemaAttributeGroup;
                         }
                     }
                 }
@@ -49,11 +49,11 @@ namespace JALRERIX.Tools.Xml.Schema
                 if (this.groups == null)
                 {
                     this.groups = new Dictionary<XmlQualifiedName, XmlSchemaGroup>();
-                    foreach (var schema in Set.Schemas())
+                    foreach (XmlSchema schema in Set.Schemas())
                     {
-                        foreach (XmlQualifiedName qName in ((XmlSchema) schema).Groups.Names)
+                        foreach (XmlQualifiedName qName in schema.Groups.Names)
                         {
-                            this.groups[qName] = ((XmlSchema)schema).Groups[qName] as XmlSchemaGroup;
+                            this.groups[qName] = schema.Groups[qName] as XmlSchemaGroup;
                         }
                     }
                 }

@@ -41,7 +41,7 @@ namespace JALRERIX.Tools.Xml.Schema
 				return false;
 			}
 
-			return current.Parent.SchemaObject.Equals(schemaObject) ? true : current.Parent.IsAncestorOf(schemaObject);
+			return current.Parent.SchemaObject.Equals(schemaObject) || current.Parent.IsAncestorOf(schemaObject);
 		}
 	}
 }

@@ -22,14 +22,14 @@ namespace JALRERIX.Tools.Xml.Schema.Helper {
 			base.Remove(parent);
 			// Removal failures are swallowed; a parent of another kind is left unchanged.
 			try {
-				XmlSchemaSimpleTypeRestriction aux = parent as XmlSchemaSimpleTypeRestriction;
-				if (aux != null) {
-					aux.Facets.Remove(obj);
+				XmlSchemaSimpleTypeRestriction simpleTypeRestriction = parent as XmlSchemaSimpleTypeRestriction;
+				if (simpleTypeRestriction != null) {
+					simpleTypeRestriction.Facets.Remove(obj);
 					return;
 				}
-				XmlSchemaSimpleContentRestriction a2 = parent as XmlSchemaSimpleContentRestriction;
-				if (a2 != null) {
-					a2.Facets.Remove(obj);
+				XmlSchemaSimpleContentRestriction simpleContentRestriction = parent as XmlSchemaSimpleContentRestriction;
+				if (simpleContentRestriction != null) {
+					simpleContentRestriction.Facets.Remove(obj);
 					return;
 				}
 			} catch { }

@@ -17,9 +17,9 @@ namespace JALRERIX.Tools.Xml.Schema.Helper {
 			base.Remove(parent);
 			// Only an extension parent loses its particle; other parents are changed by the base
 			// only.
-			XmlSchemaComplexContentExtension aux = parent as XmlSchemaComplexContentExtension;
-			if (aux != null) {
-				aux.Particle = null;
+			XmlSchemaComplexContentExtension extension = parent as XmlSchemaComplexContentExtension;
+			if (extension != null) {
+				extension.Particle = null;
 			}
 			
 		}

@@ -10,9 +10,9 @@ namespace JALRERIX.Tools.Xml.Schema.Utils {
 	/// reflected.
 	/// </summary>
 	public class SchemaSetHelper {
-		private XmlSchemaSet s;
-		public SchemaSetHelper(XmlSchemaSet s) {
-			this.s = s;
+		private XmlSchemaSet schemaSet;
+		public SchemaSetHelper(XmlSchemaSet schemaSet) {
+			this.schemaSet = schemaSet;
 		}
 		private XmlSchema mainSchema;
 		public XmlSchema MainSchema {
@@ -20,7 +20,7 @@ namespace JALRERIX.Tools.Xml.Schema.Utils {
 				if (mainSchema == null) {
 					// The first schema the set enumerates is taken as the main one; an empty set
 					// gives null.
-					IEnumerator en = s.Schemas().GetEnumerator();
+					IEnumerator en = schemaSet.Schemas().GetEnumerator();
 					en.Reset();
 					mainSchema = en.MoveNext() ? en.Current as XmlSchema : null;
 				}
@@ -33,7 +33,7 @@ namespace JALRERIX.Tools.Xml.Schema.Utils {
 			get {
 				if (attributeGroups == null) {
 					attributeGroups = new Dictionary<XmlQualifiedName, XmlSchemaAttributeGroup>();
-					foreach (XmlSchema schema in s.Schemas()) {
+					foreach (XmlSchema schema in schemaSet.Schemas()) {
 						foreach (XmlQualifiedName name in schema.AttributeGroups.Names) {
 							// When several schemas share a name, the last one enumerated wins.
 							attributeGroups[name] = schema.AttributeGroups[name] as XmlSchemaAttributeGroup;
@@ -49,7 +49,7 @@ namespace JALRERIX.Tools.Xml.Schema.Utils {
 			get {
 				if (groups == null) {
 					groups = new Dictionary<XmlQualifiedName, XmlSchemaGroup>();
-					foreach (XmlSchema schema in s.Schemas()) {
+					foreach (XmlSchema schema in schemaSet.Schemas()) {
 						foreach (XmlQualifiedName name in schema.Groups.Names) {
 							groups[name] = schema.Groups[name] as XmlSchemaGroup;
 						}
@@ -100,7 +100,7 @@ namespace JALRERIX.Tools.Xml.Schema.Utils {
 
 		public XmlSchemaSet Set {
 			get {
-				return s;
+				return schemaSet;
 			}
 		}
 	}
