@@ -67,7 +67,7 @@ namespace Minifier
                 // segment share the bundle keyed by "".
                 var middle = match.Groups["middle"].Value ?? string.Empty;
 
-                EnsureDictionaryExists(dictionary, middle);
+                EnsureBundleExists(dictionary, middle);
 
                 dictionary[middle].Append(GetMinifiedCss(path, filePath));
             }
@@ -80,7 +80,7 @@ namespace Minifier
             }
         }
 
-        static void EnsureDictionaryExists(Dictionary<string, StringBuilder> dictionary, string name)
+        static void EnsureBundleExists(Dictionary<string, StringBuilder> dictionary, string name)
         {
             if (!dictionary.ContainsKey(name))
             {
